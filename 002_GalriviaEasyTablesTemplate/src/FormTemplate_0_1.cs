@@ -10,7 +10,6 @@ using System.ComponentModel;
 
 
 using System.Collections.Generic;
-using Galrivia.EasyTables.Collection;
 using Galrivia.EasyTables.Util;
 
 #endregion
