@@ -7,7 +7,6 @@ using System.Data;
 using System.IO;
 using System.Drawing;
 
-using Galrivia.EasyTables.Common;
 using Galrivia.EasyTables.Util;
 using Galrivia.EasyTables.Template;
 #endregion

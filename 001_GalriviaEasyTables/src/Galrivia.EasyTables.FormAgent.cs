@@ -1,7 +1,6 @@
 namespace Galrivia.EasyTables
 {
     using Galrivia.EasyTables.Template;
-    using Galrivia.EasyTables.Template.Exts;
     using Galrivia.EasyTables.Util;
     using System;
     using System.Collections.Generic;
@@ -318,9 +317,9 @@ namespace Galrivia.EasyTables
                 if (theRow != null)
                 {
                     Dictionary<InOutParams, object> initParams = new Dictionary<InOutParams, object>();
-                    initParams.Add(InOutParams.RunAction, RunActions.Edit);
+                    initParams.Add(InOutParams.runAction, RunActions.Edit);
                     initParams.Add(InOutParams.IsModal, true);
-                    initParams.Add(InOutParams.ID, theRow["ID"].ToString());
+                    initParams.Add(InOutParams.Id, theRow["ID"].ToString());
                     using (FormMainProperyEdit re = new FormMainProperyEdit())
                     {
                         // The menu is rebuilt only when the edit form reports success.
@@ -387,11 +386,11 @@ namespace Galrivia.EasyTables
         private void addNewFileToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             Dictionary<InOutParams, object> initParams = new Dictionary<InOutParams, object>();
-            initParams.Add(InOutParams.RunAction, RunActions.AddNewMainAndPropFile);
+            initParams.Add(InOutParams.runAction, RunActions.AddNewMainAndPropFile);
             initParams.Add(InOutParams.IsModal, true);
             // Common.csNewId as the ID tells the edit form to create a new table rather than open
             // an existing one.
-            initParams.Add(InOutParams.ID, Common.csNewId);
+            initParams.Add(InOutParams.Id, Common.csNewId);
             using (FormMainProperyEdit re = new FormMainProperyEdit())
             {
                 if (Runner.useForm_1_2(re, initParams))

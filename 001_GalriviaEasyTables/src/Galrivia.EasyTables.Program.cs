@@ -1,5 +1,4 @@
 using Galrivia.EasyTables.Template;
-using Galrivia.EasyTables.Template.Exts;
 using Galrivia.EasyTables.Util;
 using System;
 using System.Windows.Forms;

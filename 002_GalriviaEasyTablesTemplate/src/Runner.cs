@@ -19,9 +19,10 @@ namespace Galrivia.EasyTables.Template {
 		formTag,
 		sortFieldName,
 		Tag,
-		allowDrop
+		allowDrop,
+		IsModal
 	}
-	public enum RunActions { Delete, Edit, View, New, Print, PrintPreview, EMail }
+	public enum RunActions { Delete, Edit, View, New, Print, PrintPreview, EMail, AddNewMainAndPropFile }
 	public enum TemplateExceptions { Abort, Default }
 
 	public class Runner {
