@@ -631,6 +631,10 @@ namespace Galrivia.EasyTables
 				DataRowView theRow = bindingSourceColumn.List[e.RowIndex] as DataRowView;
 				if (theRow != null)
 				{
+					// Mono's combo box cell keeps the shown name of the type: it is turned into the type id.
+					BindingSource theTypes = (BindingSource)((DataGridViewComboBoxColumn)theColumn).DataSource;
+					int theIndex = theTypes.Find("NAME_NAT", theRow["ID_COLUMN_TYPE"]);
+					if (theIndex >= 0) theRow["ID_COLUMN_TYPE"] = ((DataRowView)theTypes[theIndex])["ID"];
 					DataRow theRowType = Cv.getColumnTypeRowById(dataSetConfig, theRow["ID_COLUMN_TYPE"].ToString());
 					if (theRowType != null)
 					{

@@ -113,10 +113,26 @@ namespace Galrivia.EasyTables.Template {
 		saveIfChecked();
 	}
 
+	/// <summary>
+	/// A row counts as changed only when a value differs from the saved one (a binding may write
+	/// back the same value).
+	/// </summary>
+	private bool isDataChanged() {
+		if (isNotLinkedDataChanged) return true;
+		foreach (DataTable aTable in dataSetMain.Tables)
+			foreach (DataRow aRow in aTable.Rows) {
+				if (aRow.RowState == DataRowState.Added || aRow.RowState == DataRowState.Deleted) return true;
+				if (aRow.RowState == DataRowState.Modified)
+					foreach (DataColumn aColumn in aTable.Columns)
+						if (!aRow[aColumn, DataRowVersion.Original].Equals(aRow[aColumn])) return true;
+			}
+		return false;
+	}
+
 	private void FormTemplate_1_2_FormClosing(object sender, FormClosingEventArgs e) {
 		Validate();
 		bindingSourceMain.EndEdit();
-		if (isNotLinkedDataChanged || (dataSetMain != null && dataSetMain.HasChanges())) {
+		if (isDataChanged()) {
 			DialogResult aResult = MessageBox.Show(ResourceLng.csMessageDataWasChangedSave, Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			if (aResult == DialogResult.Cancel) e.Cancel = true;
 			else if (aResult == DialogResult.Yes) e.Cancel = !saveIfChecked();
