@@ -17,7 +17,7 @@ namespace Galrivia.EasyTables.Tests
         /// <summary>Texts of the message boxes answered so far.</summary>
         public static readonly List<string> Messages = new List<string>();
 
-        public static void when(Func<Form, bool> theMatch, Action<Form> theAction)
+        public static Timer when(Func<Form, bool> theMatch, Action<Form> theAction)
         {
             Timer aTimer = new Timer();
             aTimer.Interval = 50;
@@ -40,6 +40,7 @@ namespace Galrivia.EasyTables.Tests
                 }
             };
             aTimer.Start();
+            return aTimer;
         }
 
         public static void whenShown<T>(Action<T> theAction) where T : Form
@@ -48,9 +49,9 @@ namespace Galrivia.EasyTables.Tests
         }
 
         /// <summary>Clicks theButtonText in the next message box.</summary>
-        public static void answer(string theButtonText)
+        public static Timer answer(string theButtonText)
         {
-            when(f => f.GetType().Name == "MessageBoxForm", f =>
+            return when(f => f.GetType().Name == "MessageBoxForm", f =>
             {
                 Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 foreach (Control aControl in f.Controls)
