@@ -199,6 +199,7 @@ namespace Galrivia.EasyTables
         {
             theDataSet.Reset();
             theDataSet.ReadXml(theFileName, XmlReadMode.ReadSchema);
+            theDataSet.AcceptChanges();
         }
 
         public static void loadConfigDataSource(DataSet theDataSet) { loadDataSource(theDataSet, getConfigFileName()); }

@@ -37,21 +37,23 @@ namespace Galrivia.EasyTables
                 CvException.showMessage(Cv.lng(Cv.csErrorLoadingFile) + Environment.NewLine + aFileName);
                 return false;
             }
-            if (!Encryptor_B64.isFileEncrypted_XML(aFileName))
+            if (!Encryptor_B64.isFileEncrypted_XML(aFileName)) theDataSet.ReadXml(aFileName, XmlReadMode.ReadSchema);
+            else
             {
-                theDataSet.ReadXml(aFileName, XmlReadMode.ReadSchema);
-                return true;
+                if (string.IsNullOrEmpty(thePassword) && !FormPasswordByMouse.inputPassword("EasyTables", Path.GetFileName(aFileName), ref thePassword)) return false;
+                try
+                {
+                    if (!Encryptor_B64.DecryptDataSet_XML(theDataSet, XmlReadMode.ReadSchema, aFileName, thePassword)) return false;
+                }
+                catch (XmlException)
+                {
+                    CvException.showMessage(Cv.lng(Cv.csErrorPasswordIsInvalid));
+                    return false;
+                }
             }
-            if (string.IsNullOrEmpty(thePassword) && !FormPasswordByMouse.inputPassword("EasyTables", Path.GetFileName(aFileName), ref thePassword)) return false;
-            try
-            {
-                return Encryptor_B64.DecryptDataSet_XML(theDataSet, XmlReadMode.ReadSchema, aFileName, thePassword);
-            }
-            catch (XmlException)
-            {
-                CvException.showMessage(Cv.lng(Cv.csErrorPasswordIsInvalid));
-                return false;
-            }
+            // The rows read are the saved state.
+            theDataSet.AcceptChanges();
+            return true;
         }
 
         /// <summary>

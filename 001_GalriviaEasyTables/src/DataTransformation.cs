@@ -33,7 +33,7 @@ namespace Galrivia.EasyTables
                 }
             }
             int aOrdinal = aOldColumn.Ordinal;
-            aNewColumn.Expression = aOldColumn.Expression;
+            if (aOldColumn.Expression.Length > 0) aNewColumn.Expression = aOldColumn.Expression;
             theTable.Columns.Remove(aOldColumn);
             aNewColumn.ColumnName = theColumnId;
             aNewColumn.SetOrdinal(aOrdinal);

@@ -59,6 +59,18 @@ namespace Galrivia.EasyTables.Tests
             });
         }
 
+        /// <summary>Types theFileName into the next file dialog and presses its Open or Save button.</summary>
+        public static Timer chooseFile(string theFileName)
+        {
+            return when(f => f.GetType().Name == "DialogForm", f =>
+            {
+                foreach (Control aControl in f.Controls)
+                    if (aControl.GetType() == typeof(ComboBox) && ((ComboBox)aControl).DropDownStyle == ComboBoxStyle.DropDown) aControl.Text = theFileName;
+                foreach (Control aControl in f.Controls)
+                    if (aControl is Button && (aControl.Text == "Open" || aControl.Text == "Save")) ((Button)aControl).PerformClick();
+            });
+        }
+
         public static T find<T>(Control theParent, string theName) where T : Control
         {
             return (T)theParent.Controls.Find(theName, true)[0];

@@ -1,0 +1,124 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using Galrivia.EasyTables.Template;
+using Galrivia.EasyTables.Util;
+using Xunit;
+
+namespace Galrivia.EasyTables.Tests
+{
+    public class TableDefinitionTests
+    {
+        public TableDefinitionTests()
+        {
+            Programs.reset();
+        }
+
+        private static void type(Control theControl, string theText)
+        {
+            theControl.Focus();
+            theControl.Text = theText;
+            theControl.DataBindings[0].WriteValue();
+        }
+
+        private static void click(FormAgent theAgent, params string[] thePath)
+        {
+            ToolStripItemCollection aItems = Programs.menu(theAgent).Items;
+            for (int i = 0; i < thePath.Length - 1; i++) aItems = Programs.item(aItems, thePath[i]).DropDownItems;
+            Programs.item(aItems, thePath[thePath.Length - 1]).PerformClick();
+        }
+
+        [Fact]
+        public void AddNewFileWritesTheTableAndItsConfigEntryAfterTheChecks()
+        {
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                Ui.whenShown<FormMainProperyEdit>(f =>
+                {
+                    Ui.answer("OK");
+                    f.buttonSave.PerformClick();
+                    TextBox aName = Programs.field<TextBox>(f, "textBoxName");
+                    TextBox aFileName = Programs.field<TextBox>(f, "textBoxFileName");
+                    aName.Focus();
+                    aName.Text = "Books";
+                    aName.DataBindings[0].WriteValue();
+                    aFileName.Focus();
+                    Assert.Equal("Books", aFileName.Text);
+                    type(aFileName, "Bo|oks");
+                    Ui.answer("OK");
+                    f.buttonSave.PerformClick();
+                    type(aFileName, "Books");
+
+                    DataTable aColumns = f.dataSetMain.Tables["T_COLUMN"];
+                    Programs.field<ToolStripButton>(f, "toolStripButtonColumnAdd").PerformClick();
+                    DataRow[] aNew = aColumns.Select("NAME = 'New column'");
+                    Assert.Equal(2, aNew.Length);
+                    aNew[0]["NAME"] = "Title";
+                    aNew[1]["NAME"] = "Price";
+                    aNew[1]["ID_COLUMN_TYPE"] = "DECIMAL";
+                    f.buttonSave.PerformClick();
+                    f.buttonClose.PerformClick();
+                });
+                click(aAgent, "Config", "Add new file");
+
+                Assert.Equal(new[] { "Enter the name of the table.", "The file name is not valid." }, Ui.Messages.GetRange(Ui.Messages.Count - 2, 2));
+                DataSet aTable = new DataSet();
+                aTable.ReadXml(Path.Combine(Cv.getDataFolderName(), "Books.xml"), XmlReadMode.ReadSchema);
+                Assert.Equal("Books", aTable.Tables["T_DATASOURCE"].Rows[0]["NAME"]);
+                Assert.Equal(typeof(decimal), aTable.Tables["T_MAIN"].Columns[Programs.columnId(aTable, "Price")].DataType);
+                Assert.Equal(typeof(string), aTable.Tables["T_MAIN"].Columns[Programs.columnId(aTable, "Title")].DataType);
+                Assert.Equal("Books.xml", Programs.loadConfig().Tables["T_DATASOURCE"].Rows[0]["FILENAME"]);
+                Assert.Equal("Books", Programs.menu(aAgent).Items[0].Text);
+            }
+        }
+            [Fact]
+        public void EditParamsRenamesConvertsAndDeletesColumnsKeepingTheData()
+        {
+            DataSet aBooks = Programs.makeTable("Books", "Price:DECIMAL", "Count:STRING", "Total:DECIMAL");
+            string aPrice = Programs.columnId(aBooks, "Price"), aCount = Programs.columnId(aBooks, "Count"), aTotal = Programs.columnId(aBooks, "Total");
+            aBooks.Tables["T_MAIN"].Rows.Add("R1", DateTime.Now, 12.4m, "3", null);
+            aBooks.Tables["T_MAIN"].Rows.Add("R2", DateTime.Now, 7m, "x", null);
+            aBooks.Tables["T_COLUMN"].Select("ID = '" + aTotal + "'")[0]["EXPRESSION"] = "[" + aPrice + "]*2";
+            aBooks.Tables["T_MAIN"].Columns[aTotal].Expression = "[" + aPrice + "]*2";
+            DataSource.saveDataSetMain(aBooks);
+
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                Ui.whenShown<FormMainProperyEdit>(f =>
+                {
+                    DataGridView aGrid = Programs.field<DataGridView>(f, "dataGridViewColumn");
+                    BindingSource aColumns = Programs.field<BindingSource>(f, "bindingSourceColumn");
+                    int aTotalRow = aColumns.Find("ID", aTotal);
+                    Assert.Equal("[Price]*2", aGrid["EXPRESSION", aTotalRow].FormattedValue);
+
+                    type(Programs.field<TextBox>(f, "textBoxFileName"), "Library");
+                    ((DataRowView)aColumns[aColumns.Find("ID", aCount)])["ID_COLUMN_TYPE"] = "INTEGER";
+                    aColumns.Position = aColumns.Find("ID", aPrice);
+                    Ui.answer("Yes");
+                    Programs.field<ToolStripButton>(f, "toolStripButtonColumnDelete").PerformClick();
+                    Ui.answer("OK");
+                    f.buttonSave.PerformClick();
+                    f.buttonClose.PerformClick();
+                });
+                click(aAgent, "Books", "Edit params");
+            }
+
+            Assert.StartsWith("The type of the column \"Count\"", Ui.Messages[Ui.Messages.Count - 1]);
+            Assert.False(File.Exists(Path.Combine(Cv.getDataFolderName(), "Books.xml")));
+            Assert.True(File.Exists(Path.Combine(Cv.getBackupDeletedFolderName(), "Books.xml")));
+            DataSet aLibrary = new DataSet();
+            aLibrary.ReadXml(Path.Combine(Cv.getDataFolderName(), "Library.xml"), XmlReadMode.ReadSchema);
+            DataTable aMain = aLibrary.Tables["T_MAIN"];
+            Assert.False(aMain.Columns.Contains(aPrice));
+            Assert.Equal(typeof(int), aMain.Columns[aCount].DataType);
+            Assert.Equal(3, aMain.Rows[0][aCount]);
+            Assert.Equal(DBNull.Value, aMain.Rows[1][aCount]);
+            Assert.Equal("Null*2", aMain.Columns[aTotal].Expression);
+            Assert.Equal("Null*2", aLibrary.Tables["T_COLUMN"].Select("ID = '" + aTotal + "'")[0]["EXPRESSION"]);
+            Assert.Equal("Library.xml", Programs.loadConfig().Tables["T_DATASOURCE"].Rows[0]["FILENAME"]);
+        }
+    }
+}
