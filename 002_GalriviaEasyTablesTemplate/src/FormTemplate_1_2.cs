@@ -115,7 +115,7 @@ namespace Galrivia.EasyTables.Template {
 
 	/// <summary>
 	/// A row counts as changed only when a value differs from the saved one (a binding may write
-	/// back the same value).
+	/// back the same value, or an empty text for a missing one).
 	/// </summary>
 	private bool isDataChanged() {
 		if (isNotLinkedDataChanged) return true;
@@ -123,8 +123,10 @@ namespace Galrivia.EasyTables.Template {
 			foreach (DataRow aRow in aTable.Rows) {
 				if (aRow.RowState == DataRowState.Added || aRow.RowState == DataRowState.Deleted) return true;
 				if (aRow.RowState == DataRowState.Modified)
-					foreach (DataColumn aColumn in aTable.Columns)
-						if (!aRow[aColumn, DataRowVersion.Original].Equals(aRow[aColumn])) return true;
+					foreach (DataColumn aColumn in aTable.Columns) {
+						object aOld = aRow[aColumn, DataRowVersion.Original], aNew = aRow[aColumn];
+						if (!aOld.Equals(aNew) && (aNew is byte[] || aOld.ToString() != aNew.ToString())) return true;
+					}
 			}
 		return false;
 	}

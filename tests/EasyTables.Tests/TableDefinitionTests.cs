@@ -120,5 +120,123 @@ namespace Galrivia.EasyTables.Tests
             Assert.Equal("Null*2", aLibrary.Tables["T_COLUMN"].Select("ID = '" + aTotal + "'")[0]["EXPRESSION"]);
             Assert.Equal("Library.xml", Programs.loadConfig().Tables["T_DATASOURCE"].Rows[0]["FILENAME"]);
         }
+            [Fact]
+        public void AnEncryptedTableNeedsMatchingPasswordsAndIsReadBackWithIt()
+        {
+            TuningSaver.setBool(Cv.csTuningSaverOptionsWindow, "PasswordProtectFromKeyloggers", true);
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                Ui.whenShown<FormMainProperyEdit>(f =>
+                {
+                    type(Programs.field<TextBox>(f, "textBoxName"), "Safe");
+                    type(Programs.field<TextBox>(f, "textBoxFileName"), "Safe");
+                    Programs.field<TabControl>(f, "tabControlDetail").SelectedIndex = 1;
+                    CheckBox aEncrypt = Programs.field<CheckBox>(f, "checkBoxEncryping");
+                    aEncrypt.Checked = true;
+                    aEncrypt.DataBindings[0].WriteValue();
+                    Assert.False(Programs.field<TextBox>(f, "textBoxPassword").Enabled);
+                    Ui.whenShown<FormPasswordByMouse>(p =>
+                    {
+                        foreach (string aKey in new[] { "K", "7", "X", "\u2190", "Y" }) Ui.find<Button>(p, "buttonKey" + aKey).PerformClick();
+                        p.buttonOk.PerformClick();
+                    });
+                    Programs.field<Button>(f, "buttonPassword").PerformClick();
+                    Assert.Equal("K7Y", Programs.field<TextBox>(f, "textBoxPassword").Text);
+                    Programs.field<TextBox>(f, "textBoxPassword2").Text = "K7X";
+                    Ui.answer("OK");
+                    f.buttonSave.PerformClick();
+                    Programs.field<TextBox>(f, "textBoxPassword2").Text = "K7Y";
+                    f.buttonSave.PerformClick();
+                    f.buttonClose.PerformClick();
+                });
+                click(aAgent, "Config", "Add new file");
+            }
+
+            Assert.Equal("The passwords are different.", Ui.Messages[Ui.Messages.Count - 1]);
+            string aFile = Path.Combine(Cv.getDataFolderName(), "Safe.xml");
+            Assert.True(Encryptor_B64.isFileEncrypted_XML(aFile));
+            DataSet aSafe = new DataSet();
+            Assert.True(Encryptor_B64.DecryptDataSet_XML(aSafe, XmlReadMode.ReadSchema, aFile, "K7Y"));
+            DataSet aLoaded = new DataSet();
+            Assert.True(DataSource.loadDataSetMainFromConfig(Programs.loadConfig(), aLoaded, aSafe.Tables["T_DATASOURCE"].Rows[0]["ID"]));
+            Assert.Equal("Safe", aLoaded.Tables["T_DATASOURCE"].Rows[0]["NAME"]);
+        }
+
+        [Fact]
+        public void AddExistingFileAsksForThePasswordOfAnEncryptedOne()
+        {
+            DataSet aSafe = Programs.makeTable("Safe", "Title:STRING");
+            DataRow aProp = aSafe.Tables["T_DATASOURCE"].Rows[0];
+            aProp["IS_ENCRYPT"] = true;
+            aProp["PASSWORD"] = Encryptor.EncryptStr("PW1", Cv.ciEcryptKey);
+            aProp["FILENAME"] = Path.Combine(Path.GetTempPath(), "Safe_" + Guid.NewGuid().ToString("N") + ".xml");
+            aSafe.Tables["T_MAIN"].Rows.Add("R1", DateTime.Now, "Dune");
+            DataSource.saveDataSetMain(aSafe);
+            Programs.reset();
+
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                Ui.chooseFile(aProp["FILENAME"].ToString());
+                Ui.whenShown<FormPasswordByMouse>(p =>
+                {
+                    Programs.field<TextBox>(p, "textBoxPassword").Text = "PW1";
+                    p.buttonOk.PerformClick();
+                });
+                click(aAgent, "Config", "Add existing file");
+                Assert.Equal("Safe", Programs.menu(aAgent).Items[0].Text);
+            }
+            DataSet aLoaded = new DataSet();
+            Assert.True(DataSource.loadDataSetMainFromConfig(Programs.loadConfig(), aLoaded, aProp["ID"]));
+            Assert.Equal("Dune", aLoaded.Tables["T_MAIN"].Rows[0][2]);
+            File.Delete(aProp["FILENAME"].ToString());
+        }
+
+        [Fact]
+        public void CopyAndEmptyCopyAddNewTablesWithAndWithoutRecords()
+        {
+            DataSet aBooks = Programs.makeTable("Books", "Title:STRING");
+            aBooks.Tables["T_MAIN"].Rows.Add("R1", DateTime.Now, "Dune");
+            DataSource.saveDataSetMain(aBooks);
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                click(aAgent, "Books", "Copy");
+                click(aAgent, "Books", "Empty copy");
+                Assert.Equal(new[] { "Books (copy)", "Books (copy)", "Books" }, Programs.texts(Programs.menu(aAgent).Items).GetRange(0, 3));
+            }
+            DataTable aConfig = Programs.loadConfig().Tables["T_DATASOURCE"];
+            Assert.Equal(new object[] { "Books.xml", "Books_1.xml", "Books_2.xml" }, new[] { aConfig.Rows[0]["FILENAME"], aConfig.Rows[1]["FILENAME"], aConfig.Rows[2]["FILENAME"] });
+            Assert.NotEqual(aConfig.Rows[0]["ID"], aConfig.Rows[1]["ID"]);
+            DataSet aCopy = new DataSet(), aEmpty = new DataSet();
+            aCopy.ReadXml(Path.Combine(Cv.getDataFolderName(), "Books_1.xml"), XmlReadMode.ReadSchema);
+            aEmpty.ReadXml(Path.Combine(Cv.getDataFolderName(), "Books_2.xml"), XmlReadMode.ReadSchema);
+            Assert.Equal("Dune", aCopy.Tables["T_MAIN"].Rows[0][2]);
+            Assert.Equal(0, aEmpty.Tables["T_MAIN"].Rows.Count);
+            Assert.Equal(aConfig.Rows[2]["ID"], aEmpty.Tables["T_DATASOURCE"].Rows[0]["ID"]);
+        }
+
+        [Fact]
+        public void DeleteFromMenuKeepsTheFileAndDeletePermanentlyBacksItUp()
+        {
+            Programs.makeTable("Books", "Title:STRING");
+            Programs.makeTable("Films", "Title:STRING");
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                click(aAgent, "Books", "Delete from menu");
+                Ui.answer("No");
+                click(aAgent, "Films", "Delete permanently");
+                Assert.Equal(new[] { "Films", "-" }, Programs.texts(Programs.menu(aAgent).Items).GetRange(0, 2));
+                Ui.answer("Yes");
+                click(aAgent, "Films", "Delete permanently");
+                Assert.Equal("-", Programs.texts(Programs.menu(aAgent).Items)[0]);
+            }
+            Assert.Equal(0, Programs.loadConfig().Tables["T_DATASOURCE"].Rows.Count);
+            Assert.True(File.Exists(Path.Combine(Cv.getDataFolderName(), "Books.xml")));
+            Assert.False(File.Exists(Path.Combine(Cv.getDataFolderName(), "Films.xml")));
+            Assert.True(File.Exists(Path.Combine(Cv.getBackupDeletedFolderName(), "Films.xml")));
+        }
     }
 }

@@ -37,12 +37,12 @@ namespace Galrivia.EasyTables.Tests
             Ui.whenShown<FormTemplate_1_2>(f => { aShown = true; f.buttonSave.PerformClick(); f.buttonClose.PerformClick(); });
             Dictionary<InOutParams, object> aParams = makeParams(RunActions.Edit, 5);
 
-            Assert.True(Runner.useForm_1_2(new FormTemplate_1_2(), aParams));
+            using (FormTemplate_1_2 aForm = new FormTemplate_1_2()) Assert.True(Runner.useForm_1_2(aForm, aParams));
             Assert.True(aShown);
             Assert.Equal(5, aParams[InOutParams.Id]);
 
             Ui.whenShown<FormTemplate_1_2>(f => f.buttonClose.PerformClick());
-            Assert.False(Runner.useForm_1_2(new FormTemplate_1_2(), makeParams(RunActions.Edit, 5)));
+            using (FormTemplate_1_2 aForm = new FormTemplate_1_2()) Assert.False(Runner.useForm_1_2(aForm, makeParams(RunActions.Edit, 5)));
         }
 
         [Fact]

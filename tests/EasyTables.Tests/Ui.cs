@@ -10,7 +10,7 @@ namespace Galrivia.EasyTables.Tests
 {
     /// <summary>
     /// Drives windows from a timer of the test thread: a modal window's own loop runs the timer.
-    /// After ten seconds without a match every open window is closed, so no test hangs.
+    /// After ten seconds without a match the open windows are closed, so no test hangs.
     /// </summary>
     internal static class Ui
     {
@@ -35,8 +35,15 @@ namespace Galrivia.EasyTables.Tests
                 }
                 if (++aTicks > 200)
                 {
-                    aTimer.Dispose();
-                    foreach (Form aForm in new List<Form>(Application.OpenForms.Cast())) aForm.Close();
+                    // Message boxes get No, else their first button; other windows are closed.
+                    foreach (Form aForm in new List<Form>(Application.OpenForms.Cast()))
+                    {
+                        if (aForm.GetType().Name != "MessageBoxForm") aForm.Close();
+                        else foreach (Control aControl in aForm.Controls) if (aControl is Button && (aTimer.Tag == null || aControl.Text == "No")) aTimer.Tag = aControl;
+                    }
+                    if (aTimer.Tag != null) ((Button)aTimer.Tag).PerformClick();
+                    aTimer.Tag = null;
+                    if (Application.OpenForms.Count == 0) aTimer.Dispose();
                 }
             };
             aTimer.Start();
