@@ -1,5 +1,6 @@
-using System;
+using System.Collections.Generic;
 using System.Data;
+using Galrivia.EasyTables.Template;
 
 namespace Galrivia.EasyTables
 {
@@ -15,14 +16,28 @@ namespace Galrivia.EasyTables
             _row = theRow;
         }
 
+        /// <summary>
+        /// The table form of the row's table, or (theNew) the record form for a new record of it.
+        /// </summary>
         public void openForm(bool theNew)
         {
-            throw new NotImplementedException();
+            using (FormTable aForm = new FormTable())
+            {
+                Dictionary<InOutParams, object> aParams = new Dictionary<InOutParams, object>();
+                aParams.Add(InOutParams.runAction, RunActions.Edit);
+                aParams.Add(InOutParams.Id, _row["ID"].ToString());
+                aParams.Add(InOutParams.allowDrop, true);
+                if (!theNew) Runner.useForm_1_2(aForm, aParams);
+                else if (aForm.beforeRun(aParams)) aForm.editRecord(null);
+            }
         }
 
+        /// <summary>
+        /// A table file chosen in a dialog is shown in the table form.
+        /// </summary>
         public static void openForm()
         {
-            throw new NotImplementedException();
+            FormTable.openFile();
         }
     }
 }
