@@ -121,6 +121,7 @@ namespace Galrivia.EasyTables
 
                 aColumn.Name = aId;
                 aColumn.DataPropertyName = aId;
+                aColumn.ValueType = aDataColumn.DataType;
                 aColumn.Tag = aRow;
                 aColumn.HeaderText = Cv.isDefaultDataColumn(aDefault, aId) ? Cv.lng(Cv.csColumnNameLng + aId) : aRow["NAME"].ToString();
                 aColumn.Visible = aRow.IsNull("IS_VISIBLE") || (bool)aRow["IS_VISIBLE"];

@@ -48,8 +48,8 @@ namespace Galrivia.EasyTables
                 if (!aColumn.Visible) continue;
                 Label aLabel = new Label();
                 aLabel.Text = aColumn.HeaderText;
+                aLabel.AutoSize = true;
                 aLabel.Location = new System.Drawing.Point(8, aTop + 3);
-                aLabel.Size = new System.Drawing.Size(126, 13);
                 panelFields.Controls.Add(aLabel);
 
                 Control aControl;
@@ -79,9 +79,12 @@ namespace Galrivia.EasyTables
                     aTextBox.ReadOnly = aColumn.ReadOnly || aColumn is DataGridViewButtonColumn;
                     aControl = aTextBox;
                 }
+                if (aInfo._propertyName == "Text")
+                {
+                    aControl.Text = Convert.ToString(aValue);
+                    aControl.TextChanged += new EventHandler(control_Changed);
+                }
                 aControl.Name = "control" + aColumn.Name;
-                aControl.Text = Convert.ToString(aValue);
-                aControl.TextChanged += new EventHandler(control_Changed);
                 aControl.Tag = aInfo;
                 aControl.Location = new System.Drawing.Point(140, aTop);
                 aControl.Size = new System.Drawing.Size(290, 20);
