@@ -55,6 +55,15 @@ namespace Galrivia.EasyTables
         public const string csColumnTypeLng = "ColumnType_";
         /// <summary>Prefix: csColumnNameLng + id of a default column.</summary>
         public const string csColumnNameLng = "ColumnName_";
+        public const string csFind = "csFind";
+        public const string csSummaryInfo = "csSummaryInfo";
+        public const string csSummaryInfoSelected = "csSummaryInfoSelected";
+        public const string csSummaryInfoColumn = "csSummaryInfoColumn";
+        public const string csSummaryInfoAsText = "csSummaryInfoAsText";
+        public const string csExportToExcel = "csExportToExcel";
+        public const string csClearCell = "csClearCell";
+        public const string csInvertSign = "csInvertSign";
+        public const string csPasteValue = "csPasteValue";
         public const string csMessageEvaluationVersion = "csMessageEvaluationVersion";
         public const string csMessageRegistredTo = "csMessageRegistredTo";
         public const string csMessageRegistrationInvalidNameOrKey = "csMessageRegistrationInvalidNameOrKey";

@@ -26,6 +26,85 @@ namespace Galrivia.EasyTables
             InitializeComponent();
             statusBarPanelMain2.Text = "";
             statusBarPanelMain3.Text = "";
+            addCommand(Cv.csFind, Keys.Control | Keys.F, delegate { find(); });
+            contextMenuStripGrid.Items.Add(new ToolStripSeparator());
+            addCommand(Cv.csSummaryInfo, Keys.None, delegate { summary(SummaryInfo.SummatyInfoType.All, true); });
+            addCommand(Cv.csSummaryInfoSelected, Keys.None, delegate { summary(SummaryInfo.SummatyInfoType.Selected, true); });
+            addCommand(Cv.csSummaryInfoColumn, Keys.None, delegate { summary(SummaryInfo.SummatyInfoType.Column, true); });
+            addCommand(Cv.csSummaryInfoAsText, Keys.None, delegate { summary(SummaryInfo.SummatyInfoType.All, false); });
+            addCommand(Cv.csExportToExcel, Keys.None, delegate { Galrivia.EasyTables.Util.Excel.Excel.dataGridViewToExcel(dataGridViewMain, 1, 1, null, null); });
+            contextMenuStripGrid.Items.Add(new ToolStripSeparator());
+            addCommand(Cv.csClearCell, Keys.None, delegate { DataEditor.clearValueInCell(dataGridViewMain.CurrentCell); });
+            addCommand(Cv.csInvertSign, Keys.None, delegate { DataEditor.invertValueInCell(dataGridViewMain.CurrentCell); });
+            addCommand(Cv.csPasteValue, Keys.None, delegate { DataEditor.setValueInCell(dataGridViewMain.CurrentCell, Clipboard.GetText()); });
+        }
+
+        private void addCommand(string theKey, Keys theShortcutKeys, EventHandler theHandler)
+        {
+            ToolStripMenuItem aItem = new ToolStripMenuItem(Cv.lng(theKey), null, theHandler);
+            aItem.Name = theKey;
+            aItem.ShortcutKeys = theShortcutKeys;
+            contextMenuStripGrid.Items.Add(aItem);
+        }
+
+        private int currentColumnIndex()
+        {
+            return dataGridViewMain.CurrentCell == null ? 0 : dataGridViewMain.CurrentCell.ColumnIndex;
+        }
+
+        private void summary(SummaryInfo.SummatyInfoType theType, bool theRichText)
+        {
+            if (theRichText) SummaryInfo.showSummaryInfoForGridAsRichText(Text, dataGridViewMain, theType, currentColumnIndex());
+            else SummaryInfo.showSummaryInfoForGridAsPlainText(Text, dataGridViewMain, theType, currentColumnIndex());
+        }
+
+        private void find()
+        {
+            int aRow = dataGridViewMain.CurrentCell == null ? 0 : dataGridViewMain.CurrentCell.RowIndex;
+            FormFind.startFind(Cv.lng(Cv.csFind) + " " + dataGridViewMain.Columns[currentColumnIndex()].HeaderText, currentColumnIndex(), aRow + 1,
+                new FormFind.StartFindEventHandler(find_Start), null);
+        }
+
+        /// <summary>
+        /// Searches the column from the position (row index + 1; 0 starts again at the first or, up, the
+        /// last row), moves to the cell found and gives FormFind the next position, or 0 at the end.
+        /// </summary>
+        private void find_Start(object sender, string theTextToFind, int theColumnIndex, int thePosition, bool theMatchCase, bool theMatchWholeWord, bool theSearchUp)
+        {
+            Regex aRegex = new Regex(theMatchWholeWord ? @"\b" + Regex.Escape(theTextToFind) + @"\b" : Regex.Escape(theTextToFind), theMatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+            int aStep = theSearchUp ? -1 : 1;
+            int aRow = thePosition > 0 ? thePosition - 1 : (theSearchUp ? dataGridViewMain.RowCount - 1 : 0);
+            for (; aRow >= 0 && aRow < dataGridViewMain.RowCount; aRow += aStep)
+            {
+                object aValue = dataGridViewMain[theColumnIndex, aRow].FormattedValue;
+                if (aValue != null && aRegex.IsMatch(aValue.ToString()))
+                {
+                    dataGridViewMain.CurrentCell = dataGridViewMain[theColumnIndex, aRow];
+                    FormFind.nextFind(aRow + 1 + aStep);
+                    return;
+                }
+            }
+            FormFind.nextFind(0);
+        }
+
+        private void dataGridViewMain_DragOver(object sender, DragEventArgs e)
+        {
+            dragDrop.dragOverDataGridView(dataGridViewMain, e);
+        }
+
+        private void dataGridViewMain_DragDrop(object sender, DragEventArgs e)
+        {
+            dragDrop.dragDropDataGridView(dataGridViewMain, e, delegate(object theValue, DataGridViewCell theCell) { return !theCell.ReadOnly; });
+        }
+
+        private void dataGridViewMain_MouseDown(object sender, MouseEventArgs e)
+        {
+            dragDrop.doDragDropGridView(dataGridViewMain, e);
+        }
+
+        private void FormTable_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            FormFind.stopFind();
         }
 
         /// <summary>
@@ -252,6 +331,9 @@ namespace Galrivia.EasyTables
             this.dataGridViewMain.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMain_CellDoubleClick);
             this.dataGridViewMain.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMain_CellContentClick);
             this.dataGridViewMain.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewMain_DataError);
+            this.dataGridViewMain.DragOver += new System.Windows.Forms.DragEventHandler(this.dataGridViewMain_DragOver);
+            this.dataGridViewMain.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridViewMain_DragDrop);
+            this.dataGridViewMain.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGridViewMain_MouseDown);
             // 
             // contextMenuStripGrid
             // 
@@ -271,6 +353,7 @@ namespace Galrivia.EasyTables
             this.Controls.Add(this.dataGridViewMain);
             this.Name = "FormTable";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormTable_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewMain)).EndInit();
             this.panelBottom.ResumeLayout(false);
             this.ResumeLayout(false);
