@@ -201,6 +201,8 @@ namespace Galrivia.EasyTables
                 aColumn.Name = aId;
                 aColumn.DataPropertyName = aId;
                 aColumn.ValueType = aDataColumn.DataType;
+                // Mono takes a cell's value type from the cell template only.
+                aColumn.CellTemplate.ValueType = aDataColumn.DataType;
                 aColumn.Tag = aRow;
                 aColumn.HeaderText = Cv.isDefaultDataColumn(aDefault, aId) ? Cv.lng(Cv.csColumnNameLng + aId) : aRow["NAME"].ToString();
                 aColumn.Visible = aRow.IsNull("IS_VISIBLE") || (bool)aRow["IS_VISIBLE"];
