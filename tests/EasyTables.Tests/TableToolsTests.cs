@@ -34,8 +34,7 @@ namespace Galrivia.EasyTables.Tests
                 Ui.whenShown<FormTable>(f =>
                 {
                     theAction(f, Programs.field<DataGridView>(f, "dataGridViewMain"));
-                    Ui.answer("No");
-                    f.buttonClose.PerformClick();
+                    using (Ui.answer("No")) f.buttonClose.PerformClick();
                 });
                 Programs.item(Programs.item(Programs.menu(aAgent).Items, "Library").DropDownItems, "Show").PerformClick();
             }
