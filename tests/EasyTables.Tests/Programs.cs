@@ -105,6 +105,14 @@ namespace Galrivia.EasyTables.Tests
             return aTexts;
         }
 
+        /// <summary>Clicks the tray menu item at thePath, such as "Config", "Open file".</summary>
+        public static void click(FormAgent theAgent, params string[] thePath)
+        {
+            ToolStripItemCollection aItems = menu(theAgent).Items;
+            for (int i = 0; i < thePath.Length - 1; i++) aItems = item(aItems, thePath[i]).DropDownItems;
+            item(aItems, thePath[thePath.Length - 1]).PerformClick();
+        }
+
         public static ToolStripMenuItem item(ToolStripItemCollection theItems, string theText)
         {
             foreach (ToolStripItem aItem in theItems)

@@ -22,13 +22,6 @@ namespace Galrivia.EasyTables.Tests
             theControl.DataBindings[0].WriteValue();
         }
 
-        private static void click(FormAgent theAgent, params string[] thePath)
-        {
-            ToolStripItemCollection aItems = Programs.menu(theAgent).Items;
-            for (int i = 0; i < thePath.Length - 1; i++) aItems = Programs.item(aItems, thePath[i]).DropDownItems;
-            Programs.item(aItems, thePath[thePath.Length - 1]).PerformClick();
-        }
-
         [Fact]
         public void AddNewFileWritesTheTableAndItsConfigEntryAfterTheChecks()
         {
@@ -61,7 +54,7 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     f.buttonClose.PerformClick();
                 });
-                click(aAgent, "Config", "Add new file");
+                Programs.click(aAgent, "Config", "Add new file");
 
                 Assert.Equal(new[] { "Enter the name of the table.", "The file name is not valid." }, Ui.Messages.GetRange(Ui.Messages.Count - 2, 2));
                 DataSet aTable = new DataSet();
@@ -103,7 +96,7 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     f.buttonClose.PerformClick();
                 });
-                click(aAgent, "Books", "Edit params");
+                Programs.click(aAgent, "Books", "Edit params");
             }
 
             Assert.StartsWith("The type of the column \"Count\"", Ui.Messages[Ui.Messages.Count - 1]);
@@ -150,7 +143,7 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     f.buttonClose.PerformClick();
                 });
-                click(aAgent, "Config", "Add new file");
+                Programs.click(aAgent, "Config", "Add new file");
             }
 
             Assert.Equal("The passwords are different.", Ui.Messages[Ui.Messages.Count - 1]);
@@ -184,7 +177,7 @@ namespace Galrivia.EasyTables.Tests
                     Programs.field<TextBox>(p, "textBoxPassword").Text = "PW1";
                     p.buttonOk.PerformClick();
                 });
-                click(aAgent, "Config", "Add existing file");
+                Programs.click(aAgent, "Config", "Add existing file");
                 Assert.Equal("Safe", Programs.menu(aAgent).Items[0].Text);
             }
             DataSet aLoaded = new DataSet();
@@ -202,8 +195,8 @@ namespace Galrivia.EasyTables.Tests
             using (FormAgent aAgent = new FormAgent())
             {
                 aAgent.init();
-                click(aAgent, "Books", "Copy");
-                click(aAgent, "Books", "Empty copy");
+                Programs.click(aAgent, "Books", "Copy");
+                Programs.click(aAgent, "Books", "Empty copy");
                 Assert.Equal(new[] { "Books (copy)", "Books (copy)", "Books" }, Programs.texts(Programs.menu(aAgent).Items).GetRange(0, 3));
             }
             DataTable aConfig = Programs.loadConfig().Tables["T_DATASOURCE"];
@@ -225,12 +218,12 @@ namespace Galrivia.EasyTables.Tests
             using (FormAgent aAgent = new FormAgent())
             {
                 aAgent.init();
-                click(aAgent, "Books", "Delete from menu");
+                Programs.click(aAgent, "Books", "Delete from menu");
                 Ui.answer("No");
-                click(aAgent, "Films", "Delete permanently");
+                Programs.click(aAgent, "Films", "Delete permanently");
                 Assert.Equal(new[] { "Films", "-" }, Programs.texts(Programs.menu(aAgent).Items).GetRange(0, 2));
                 Ui.answer("Yes");
-                click(aAgent, "Films", "Delete permanently");
+                Programs.click(aAgent, "Films", "Delete permanently");
                 Assert.Equal("-", Programs.texts(Programs.menu(aAgent).Items)[0]);
             }
             Assert.Equal(0, Programs.loadConfig().Tables["T_DATASOURCE"].Rows.Count);

@@ -41,7 +41,7 @@ namespace Galrivia.EasyTables.Tests
             {
                 aAgent.init();
                 Ui.whenShown<FormTable>(f => theAction(f, Programs.field<DataGridView>(f, "dataGridViewMain")));
-                Programs.item(Programs.item(Programs.menu(aAgent).Items, "Library").DropDownItems, "Show").PerformClick();
+                Programs.click(aAgent, "Library", "Show");
             }
         }
 
@@ -96,7 +96,7 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     f.buttonClose.PerformClick();
                 });
-                Programs.item(Programs.item(Programs.menu(aAgent).Items, "Library").DropDownItems, "Add").PerformClick();
+                Programs.click(aAgent, "Library", "Add");
             }
             Assert.StartsWith("The value entered is not valid.", Ui.Messages[Ui.Messages.Count - 1]);
             DataTable aRecords = records("Library.xml");
@@ -173,7 +173,7 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     f.buttonClose.PerformClick();
                 });
-                Programs.item(Programs.item(Programs.menu(aAgent).Items, "Config").DropDownItems, "Open file").PerformClick();
+                Programs.click(aAgent, "Config", "Open file");
             }
             Assert.Equal("Dune (opened)", records(aFile).Rows[0][id("Title")]);
             Assert.Equal("Dune", records("Library.xml").Rows[0][id("Title")]);

@@ -36,7 +36,7 @@ namespace Galrivia.EasyTables.Tests
                     theAction(f, Programs.field<DataGridView>(f, "dataGridViewMain"));
                     using (Ui.answer("No")) f.buttonClose.PerformClick();
                 });
-                Programs.item(Programs.item(Programs.menu(aAgent).Items, "Library").DropDownItems, "Show").PerformClick();
+                Programs.click(aAgent, "Library", "Show");
             }
         }
 
