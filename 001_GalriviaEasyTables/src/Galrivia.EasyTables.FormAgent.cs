@@ -86,11 +86,21 @@ namespace Galrivia.EasyTables
                 {
                     // In finally, so the application exits even when the fatal message box itself
                     // throws.
-                    Application.Exit();
+                    exitApplication();
                 }
             }
             if (errorResult == DialogResult.Abort)
-                Application.Exit();
+                exitApplication();
+        }
+
+        /// <summary>
+        /// Mono's Application.Exit ends only the innermost message loop, that of an open dialog:
+        /// each loop around it ends in turn when it is next idle.
+        /// </summary>
+        private static void exitApplication()
+        {
+            Application.Idle += delegate { Application.Exit(); };
+            Application.Exit();
         }
 
         /// <summary>
@@ -118,7 +128,9 @@ namespace Galrivia.EasyTables
             notifyIconMain.Text = "EasyTables";
            // False means the evaluation dialog was declined. Main then never starts the message
            // loop, and the process ends.
-           return checkProtection();
+           // The tray icon, and with it its menu, is shown only after a passed check.
+           notifyIconMain.Visible = checkProtection();
+           return notifyIconMain.Visible;
         }
 
         /// <summary>
@@ -362,7 +374,7 @@ namespace Galrivia.EasyTables
 
         private void closeToolStripMenuItem_Click(Object sender, EventArgs e)
         {
-            Application.Exit();
+            exitApplication();
         }
 
         private void optionsToolStripMenuItem_Click(Object sender, EventArgs e)
@@ -471,6 +483,8 @@ namespace Galrivia.EasyTables
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // Mono's NotifyIcon(IContainer) does not add itself to the container.
+                notifyIconMain.Dispose();
             }
             base.Dispose(disposing);
         }

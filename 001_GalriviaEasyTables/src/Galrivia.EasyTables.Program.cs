@@ -37,6 +37,8 @@ namespace Galrivia.EasyTables
                 if (FormAgent._Protection != null)
                     FormAgent._Protection.Close();   // прикрыть fs
             }
+            // Removes the tray icon while the display is still open, before a finalizer does.
+            form.Dispose();
         }
     }
 }

@@ -105,17 +105,32 @@ namespace Galrivia.EasyTables.Tests
                 aTrial.SetValue("FirstStart", Encryptor.EncryptStr(DateTime.Now.AddDays(theDaysFromNow).Ticks.ToString(), 127));
         }
 
+        private static bool trayIconVisible(FormAgent theAgent)
+        {
+            return Programs.field<NotifyIcon>(theAgent, "notifyIconMain").Visible;
+        }
+
         [Fact]
         public void AnExpiredTrialFailsAndShowsTheEvaluation()
         {
             using (FormAgent aAgent = new FormAgent()) Assert.True(aAgent.init());
             setFirstStart(-14);
-            using (FormAgent aAgent = new FormAgent()) Assert.True(aAgent.init());
+            using (FormAgent aAgent = new FormAgent())
+            {
+                Assert.False(trayIconVisible(aAgent));
+                Assert.True(aAgent.init());
+                Assert.True(trayIconVisible(aAgent));
+            }
 
             int aShown = 0;
             setFirstStart(-16);
-            Ui.whenShown<FormEvaluation>(f => { aShown++; Ui.find<Button>(f, "buttonRun").PerformClick(); });
-            using (FormAgent aAgent = new FormAgent()) Assert.False(aAgent.init());
+            using (FormAgent aAgent = new FormAgent())
+            {
+                // No tray icon, and so no menu, while the evaluation dialog is up.
+                Ui.whenShown<FormEvaluation>(f => { aShown += trayIconVisible(aAgent) ? 10 : 1; Ui.find<Button>(f, "buttonRun").PerformClick(); });
+                Assert.False(aAgent.init());
+                Assert.False(trayIconVisible(aAgent));
+            }
             Assert.Equal(1, aShown);
 
             // A clock set back before the first start fails as well.
@@ -153,6 +168,49 @@ namespace Galrivia.EasyTables.Tests
             {
                 AppDomain.Unload(aDomain);
             }
+        }
+
+        [Fact]
+        public void CloseInADialogEndsEveryMessageLoop()
+        {
+            AppDomain aDomain = AppDomain.CreateDomain("close", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                aDomain.DoCallBack(closeFromADialog);
+                Assert.Equal("dialog closed|run ended|not hung", aDomain.GetData("result"));
+            }
+            finally
+            {
+                AppDomain.Unload(aDomain);
+            }
+        }
+
+        /// <summary>Tray > Close while a dialog of the program is open, as Main runs the agent.</summary>
+        private static void closeFromADialog()
+        {
+            string aResult = "";
+            using (FormAgent aAgent = new FormAgent())
+            {
+                Assert.True(aAgent.init());
+                System.Windows.Forms.Timer aOpen = new System.Windows.Forms.Timer();
+                aOpen.Tick += (s, e) =>
+                {
+                    aOpen.Dispose();
+                    using (Form aDialog = new Form()) aDialog.ShowDialog();
+                    aResult += "dialog closed|";
+                };
+                aOpen.Start();
+                Ui.when(f => f.Modal, f => Programs.click(aAgent, "Close"));
+                bool aHung = false;
+                System.Windows.Forms.Timer aGuard = new System.Windows.Forms.Timer();
+                aGuard.Interval = 5000;
+                aGuard.Tick += (s, e) => { aHung = true; aGuard.Dispose(); Application.Exit(); };
+                aGuard.Start();
+                Application.Run();
+                aGuard.Dispose();
+                aResult += "run ended|" + (aHung ? "hung" : "not hung");
+            }
+            AppDomain.CurrentDomain.SetData("result", aResult);
         }
 
         /// <summary>In a domain of its own, as Application.Exit ends every later message loop.</summary>
