@@ -253,6 +253,9 @@ namespace Galrivia.EasyTables
         private void dataGridViewMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            // The second click put the cell into edit mode with its old value: that edit ends first,
+            // or it would write the old value back over the one the action gives.
+            dataGridViewMain.EndEdit();
             DataGridViewColumn aColumn = dataGridViewMain.Columns[e.ColumnIndex];
             DataRowView aRow = dataGridViewMain.Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (aRow == null) return;

@@ -106,6 +106,15 @@ namespace Galrivia.EasyTables.Tests
             Assert.Equal(true, aRecords.Rows[2][id("Read")]);
         }
 
+        /// <summary>A double-click of the mouse: its second click puts the cell into edit mode with its value.</summary>
+        private static void doubleClick(DataGridView theGrid, string theColumnId, int theRow)
+        {
+            theGrid.CurrentCell = theGrid[theColumnId, theRow];
+            theGrid.BeginEdit(false);
+            raise(theGrid, "CellDoubleClick", theGrid.Columns[theColumnId].Index, theRow);
+            theGrid.EndEdit();
+        }
+
         [Fact]
         public void DoubleClickEditsTheCellOpensTheRecordOrOpensTheCell()
         {
@@ -116,22 +125,29 @@ namespace Galrivia.EasyTables.Tests
             show((f, g) =>
             {
                 Ui.whenShown<FormDataEditorText>(d => { Ui.find<TextBox>(d, "textBoxValue").Text = "Dune Messiah"; d.buttonOk.PerformClick(); });
-                raise(g, "CellDoubleClick", g.Columns[id("Title")].Index, 0);
+                doubleClick(g, id("Title"), 0);
                 Assert.Equal("Dune Messiah", g[id("Title"), 0].Value);
 
                 TuningSaver.setInt(Cv.csTuningSaverOptionsWindow, "CellDblClickAction", 1);
                 bool aRecordShown = false;
+                int aMessages = Ui.Messages.Count;
+                System.Windows.Forms.Timer aSaveAgain = null;
                 Ui.whenShown<FormTableRecord>(r =>
                 {
                     aRecordShown = Ui.find<TextBox>(r, "control" + id("Title")).Text == "Emma";
-                    Ui.answer("No");
+                    Ui.find<TextBox>(r, "control" + id("Price")).Text = "9.5";
+                    r.buttonSave.PerformClick();
+                    aSaveAgain = Ui.answer("No");
                     r.buttonClose.PerformClick();
                 });
-                raise(g, "CellDoubleClick", g.Columns[id("Price")].Index, 1);
+                doubleClick(g, id("Price"), 1);
+                aSaveAgain.Dispose();
                 Assert.True(aRecordShown);
+                Assert.Equal(aMessages, Ui.Messages.Count);
+                Assert.Equal(9.5m, g[id("Price"), 1].Value);
 
                 TuningSaver.setInt(Cv.csTuningSaverOptionsWindow, "CellDblClickAction", 2);
-                raise(g, "CellDoubleClick", g.Columns[id("Title")].Index, 1);
+                doubleClick(g, id("Title"), 1);
                 Assert.Equal("from the editor", g[id("Title"), 1].Value);
                 g[id("File"), 0].Value = aScript;
                 raise(g, "CellDoubleClick", g.Columns[id("File")].Index, 0);
@@ -142,6 +158,8 @@ namespace Galrivia.EasyTables.Tests
                 f.buttonClose.PerformClick();
             });
             File.Delete(aScript);
+            DataTable aRecords = records("Library.xml");
+            Assert.Equal(new object[] { "Dune Messiah", "from the editor", 9.5m }, new[] { aRecords.Rows[0][id("Title")], aRecords.Rows[1][id("Title")], aRecords.Rows[1][id("Price")] });
         }
 
         [Fact]
