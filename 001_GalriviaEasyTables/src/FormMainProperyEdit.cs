@@ -154,7 +154,8 @@ namespace Galrivia.EasyTables
 			// T_DATASOURCE holds the single row of this table's properties; loadDataSetMain adds
 			// one when nothing is loaded.
 			DataRow rowProp = dataSetMain.Tables["T_DATASOURCE"].Rows[0];
-			if (rowProp.IsNull("NAME")) 
+			// The bound Name box writes an empty text rather than no value.
+			if (rowProp.IsNull("NAME") || rowProp["NAME"].ToString().Length == 0) 
 			{
 				textBoxName.Focus();	
 				MessageBox.Show(Cv.lng(Cv.csErrorNameIsAbsent));
@@ -597,7 +598,8 @@ namespace Galrivia.EasyTables
 			{
 				// A pending cell edit is committed before adding, so it is not lost when the grid
 				// moves to the new row.
-				if (theRow.IsEdit) dataGridViewColumn.EndEdit();
+				// A combo box edit is not in the row yet, so the grid's edit is ended as well.
+				if (theRow.IsEdit || dataGridViewColumn.IsCurrentCellInEditMode) dataGridViewColumn.EndEdit();
 			}
 			DataTable theTable = dataSetMain.Tables["T_COLUMN"];
 			DataRow newRow = theTable.NewRow();
@@ -650,6 +652,13 @@ namespace Galrivia.EasyTables
 						if (theRowType["ID"].ToString().Equals(Cv.csColumnTypeId_Button, StringComparison.InvariantCultureIgnoreCase)) theRow["ALIGNMENT"] = "CENTER";
 					}
 				}
+			}
+			else if (theColumn.Name == "EXPRESSION")
+			{
+				// Mono's grid raises no CellParsing: the names typed are turned into ids here.
+				DataRowView theRow = bindingSourceColumn.List[e.RowIndex] as DataRowView;
+				string theExpression = theRow == null ? null : theRow["EXPRESSION"] as string;
+				if (theExpression != null) theRow["EXPRESSION"] = expressionFromNamesToIds(theExpression);
 			}
 		}
 

@@ -89,17 +89,17 @@ namespace Galrivia.EasyTables
             // 
             this.panelKeys.Location = new System.Drawing.Point(8, 52);
             this.panelKeys.Name = "panelKeys";
-            this.panelKeys.Size = new System.Drawing.Size(324, 136);
+            this.panelKeys.Size = new System.Drawing.Size(324, 170);
             this.panelKeys.TabIndex = 2;
             // 
             // buttonOk, buttonCancel
             // 
-            this.buttonOk.Location = new System.Drawing.Point(172, 196);
-            this.buttonCancel.Location = new System.Drawing.Point(253, 196);
+            this.buttonOk.Location = new System.Drawing.Point(172, 230);
+            this.buttonCancel.Location = new System.Drawing.Point(253, 230);
             // 
             // FormPasswordByMouse
             // 
-            this.ClientSize = new System.Drawing.Size(336, 226);
+            this.ClientSize = new System.Drawing.Size(336, 260);
             this.Controls.Add(this.labelPrompt);
             this.Controls.Add(this.textBoxPassword);
             this.Controls.Add(this.panelKeys);

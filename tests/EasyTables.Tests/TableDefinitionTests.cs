@@ -34,6 +34,10 @@ namespace Galrivia.EasyTables.Tests
                     f.buttonSave.PerformClick();
                     TextBox aName = Programs.field<TextBox>(f, "textBoxName");
                     TextBox aFileName = Programs.field<TextBox>(f, "textBoxFileName");
+                    // What the Name box writes once typed in and emptied.
+                    type(aName, "");
+                    Ui.answer("OK");
+                    f.buttonSave.PerformClick();
                     aName.Focus();
                     aName.Text = "Books";
                     aName.DataBindings[0].WriteValue();
@@ -56,7 +60,8 @@ namespace Galrivia.EasyTables.Tests
                 });
                 Programs.click(aAgent, "Config", "Add new file");
 
-                Assert.Equal(new[] { "Enter the name of the table.", "The file name is not valid." }, Ui.Messages.GetRange(Ui.Messages.Count - 2, 2));
+                Assert.Equal(new[] { "Enter the name of the table.", "Enter the name of the table.", "The file name is not valid." }, Ui.Messages.GetRange(Ui.Messages.Count - 3, 3));
+                Assert.False(File.Exists(Path.Combine(Cv.getDataFolderName(), ".xml")));
                 DataSet aTable = new DataSet();
                 aTable.ReadXml(Path.Combine(Cv.getDataFolderName(), "Books.xml"), XmlReadMode.ReadSchema);
                 Assert.Equal("Books", aTable.Tables["T_DATASOURCE"].Rows[0]["NAME"]);
@@ -113,6 +118,54 @@ namespace Galrivia.EasyTables.Tests
             Assert.Equal("Null*2", aLibrary.Tables["T_COLUMN"].Select("ID = '" + aTotal + "'")[0]["EXPRESSION"]);
             Assert.Equal("Library.xml", Programs.loadConfig().Tables["T_DATASOURCE"].Rows[0]["FILENAME"]);
         }
+        /// <summary>Types into the grid's cell as the user does: through its editing control.</summary>
+        private static void typeInCell(DataGridView theGrid, string theColumnName, int theRow, string theText)
+        {
+            theGrid.CurrentCell = theGrid[theColumnName, theRow];
+            theGrid.BeginEdit(false);
+            ComboBox aComboBox = theGrid.EditingControl as ComboBox;
+            if (aComboBox != null) aComboBox.SelectedIndex = aComboBox.FindStringExact(theText);
+            else theGrid.EditingControl.Text = theText;
+        }
+
+        [Fact]
+        public void AnExpressionTypedWithNamesComputesAndAPickedTypeStaysOnItsRow()
+        {
+            DataSet aShop = Programs.makeTable("Shop", "Price:DECIMAL", "Qty:INTEGER", "Total:DECIMAL", "Photo:STRING");
+            string aPhoto = Programs.columnId(aShop, "Photo"), aTotal = Programs.columnId(aShop, "Total");
+            aShop.Tables["T_MAIN"].Rows.Add("R1", DateTime.Now, 2.5m, 4, null, null);
+            DataSource.saveDataSetMain(aShop);
+
+            using (FormAgent aAgent = new FormAgent())
+            {
+                aAgent.init();
+                Ui.whenShown<FormMainProperyEdit>(f =>
+                {
+                    DataGridView aGrid = Programs.field<DataGridView>(f, "dataGridViewColumn");
+                    BindingSource aColumns = Programs.field<BindingSource>(f, "bindingSourceColumn");
+                    typeInCell(aGrid, "COLUMN_TYPE", aColumns.Find("ID", aPhoto), "File name");
+                    Programs.field<ToolStripButton>(f, "toolStripButtonColumnAdd").PerformClick();
+                    Assert.Equal("FILENAME", ((DataRowView)aColumns[aColumns.Find("ID", aPhoto)])["ID_COLUMN_TYPE"]);
+                    Assert.Equal("STRING", ((DataRowView)aColumns.Current)["ID_COLUMN_TYPE"]);
+
+                    int aTotalRow = aColumns.Find("ID", aTotal);
+                    typeInCell(aGrid, "EXPRESSION", aTotalRow, "[Price]*[Qty]");
+                    aGrid.EndEdit();
+                    Assert.Equal("[Price]*[Qty]", aGrid["EXPRESSION", aTotalRow].FormattedValue);
+                    f.buttonSave.PerformClick();
+                    f.buttonClose.PerformClick();
+                });
+                Programs.click(aAgent, "Shop", "Edit params");
+
+                Ui.whenShown<FormTable>(f =>
+                {
+                    Assert.Equal(10m, Programs.field<DataGridView>(f, "dataGridViewMain")[aTotal, 0].Value);
+                    f.buttonClose.PerformClick();
+                });
+                Programs.click(aAgent, "Shop", "Show");
+            }
+        }
+
             [Fact]
         public void AnEncryptedTableNeedsMatchingPasswordsAndIsReadBackWithIt()
         {
@@ -131,6 +184,8 @@ namespace Galrivia.EasyTables.Tests
                     Assert.False(Programs.field<TextBox>(f, "textBoxPassword").Enabled);
                     Ui.whenShown<FormPasswordByMouse>(p =>
                     {
+                        Button aBackspace = Ui.find<Button>(p, "buttonKey\u2190");
+                        Assert.True(aBackspace.Parent.ClientRectangle.Contains(aBackspace.Bounds));
                         foreach (string aKey in new[] { "K", "7", "X", "\u2190", "Y" }) Ui.find<Button>(p, "buttonKey" + aKey).PerformClick();
                         p.buttonOk.PerformClick();
                     });
