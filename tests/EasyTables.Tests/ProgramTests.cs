@@ -123,15 +123,17 @@ namespace Galrivia.EasyTables.Tests
             }
 
             int aShown = 0;
+            bool aIconWithTheEvaluation = true;
             setFirstStart(-16);
             using (FormAgent aAgent = new FormAgent())
             {
                 // No tray icon, and so no menu, while the evaluation dialog is up.
-                Ui.whenShown<FormEvaluation>(f => { aShown += trayIconVisible(aAgent) ? 10 : 1; Ui.find<Button>(f, "buttonRun").PerformClick(); });
+                Ui.whenShown<FormEvaluation>(f => { aShown++; aIconWithTheEvaluation = trayIconVisible(aAgent); Ui.find<Button>(f, "buttonRun").PerformClick(); });
                 Assert.False(aAgent.init());
                 Assert.False(trayIconVisible(aAgent));
             }
             Assert.Equal(1, aShown);
+            Assert.False(aIconWithTheEvaluation);
 
             // A clock set back before the first start fails as well.
             setFirstStart(1);
@@ -158,26 +160,26 @@ namespace Galrivia.EasyTables.Tests
                 Assert.Contains("\tError\tboom\t", File.ReadAllText(Cv.getLogFileName()));
             }
 
-            AppDomain aDomain = AppDomain.CreateDomain("critical", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                aDomain.DoCallBack(criticalEndsTheProgram);
-                Assert.Equal("Disk gone|True", aDomain.GetData("result"));
-            }
-            finally
-            {
-                AppDomain.Unload(aDomain);
-            }
+            Assert.Equal("Disk gone|True", inADomainOfItsOwn(criticalEndsTheProgram));
         }
 
         [Fact]
         public void CloseInADialogEndsEveryMessageLoop()
         {
-            AppDomain aDomain = AppDomain.CreateDomain("close", null, AppDomain.CurrentDomain.SetupInformation);
+            Assert.Equal("dialog closed|run ended|not hung", inADomainOfItsOwn(closeFromADialog));
+        }
+
+        /// <summary>
+        /// Runs theCallBack in a domain of its own, as Application.Exit ends every later message loop,
+        /// and gives the "result" it set.
+        /// </summary>
+        private static object inADomainOfItsOwn(CrossAppDomainDelegate theCallBack)
+        {
+            AppDomain aDomain = AppDomain.CreateDomain("own", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                aDomain.DoCallBack(closeFromADialog);
-                Assert.Equal("dialog closed|run ended|not hung", aDomain.GetData("result"));
+                aDomain.DoCallBack(theCallBack);
+                return aDomain.GetData("result");
             }
             finally
             {
@@ -213,7 +215,7 @@ namespace Galrivia.EasyTables.Tests
             AppDomain.CurrentDomain.SetData("result", aResult);
         }
 
-        /// <summary>In a domain of its own, as Application.Exit ends every later message loop.</summary>
+        /// <summary>A critical error with a form of the program open.</summary>
         private static void criticalEndsTheProgram()
         {
             Form aOpenForm = new Form();
