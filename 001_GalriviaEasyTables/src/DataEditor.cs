@@ -165,7 +165,7 @@ namespace Galrivia.EasyTables
                 row[theCell.OwningColumn.DataPropertyName] = theValue;
                 row.EndEdit();
             }
-            catch { }
+            catch { FormTable.showInputError(theCell.OwningColumn); }
         }
         //-------------------------------------------------------[ button ext ]---
 
@@ -185,7 +185,7 @@ namespace Galrivia.EasyTables
             for (int cnt = 0; cnt < arr.Length; cnt++)
             {
                 System.Reflection.Assembly asm = arr[cnt];
-                if (asm.Location.Equals(pathToAssembly, System.StringComparison.InvariantCultureIgnoreCase)) return asm;
+                if (!asm.IsDynamic && asm.Location.Equals(pathToAssembly, System.StringComparison.InvariantCultureIgnoreCase)) return asm;
             }
 
             try { return System.Reflection.Assembly.LoadFile(pathToAssembly); }
@@ -204,6 +204,7 @@ namespace Galrivia.EasyTables
             if (assembly != null)
             {
                 Galrivia.EasyTables.External.IExternalAddIns addIns = (Galrivia.EasyTables.External.IExternalAddIns)assembly.CreateInstance(addInsClassName, true);
+                if (addIns == null) throw new CvException(Cv.lng(Cv.csErrorLoadingAssembly) + Environment.NewLine + addInsClassName);
                 return addIns.columnButton_OnClick(ds, theRow.Row, theColumn.DataPropertyName);
             }
             return false;

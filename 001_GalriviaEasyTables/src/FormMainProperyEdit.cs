@@ -199,7 +199,7 @@ namespace Galrivia.EasyTables
 			}
 			// Only a missing extension is added: books becomes books.xml, and books.xml stays
 			// unchanged.
-			if (!passwordString.EndsWith(".xml")) passwordString = passwordString + ".xml";
+			if (!passwordString.EndsWith(".xml", StringComparison.InvariantCultureIgnoreCase)) passwordString = passwordString + ".xml";
 			rowProp["FILENAME"] = Cv.getDataShortFileNameIfPossible(passwordString);
 			return true;
 		}
@@ -723,6 +723,8 @@ namespace Galrivia.EasyTables
                     iconStream.Position = 0;
                     BinaryReader theBinaryReader = new BinaryReader(iconStream);
                     theRow["ICON"] = theBinaryReader.ReadBytes((int)iconStream.Length);
+                    theBinaryReader.Close();
+                    theIcon.Dispose();
 					theRow.EndEdit();
                     prepareToEditIcon();
 				}

@@ -190,7 +190,7 @@ namespace Galrivia.EasyTables
                 TagAgentInfo tag = item.Tag as TagAgentInfo;
                 if (tag != null)
                     if (tag._row != null)
-                        if (tag._row["ID"] == theRow["ID"])
+                        if (tag._row["ID"].Equals(theRow["ID"]))
                             return true;
             }
             return false;

@@ -85,8 +85,9 @@ namespace Galrivia.EasyTables.Template {
         /// </summary>
         public static void stopFind() {
             // Close raises FormClosed, which calls stopFindEvent. A caller that calls stopFind
-            // from inside its own stop handler will therefore enter this method a second time.
-            if (formFind != null) { formFind.Close(); formFind.Dispose(); formFind = null; }
+            // from inside its own stop handler will therefore enter this method a second time;
+            // the shared form is cleared before Close, so that second call finds nothing to close.
+            if (formFind != null) { FormFind aForm = formFind; formFind = null; aForm.Close(); aForm.Dispose(); }
             IsValid = false;
         }
 
@@ -160,11 +161,9 @@ namespace Galrivia.EasyTables.Template {
         }
 
         private void buttonFind_Click(object sender, EventArgs e) {
-            if (string.IsNullOrEmpty(comboBoxFind.Text)) {
+            if (string.IsNullOrEmpty(comboBoxFind.Text.Trim())) {
                 MessageBox.Show("Nothing to find!");
             } else {
-                // The empty check runs on the untrimmed text, so a text made only of spaces passes
-                // it and is sent as an empty string.
                 string temp = comboBoxFind.Text.Trim();
                 // Contains compares case-sensitively, so texts that differ only by case are kept
                 // as separate history entries.

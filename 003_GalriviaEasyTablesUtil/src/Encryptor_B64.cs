@@ -98,7 +98,7 @@ namespace Galrivia.EasyTables.Util
 				{
 					//Check XML signature in the last line
 					aValue = aReader.ReadToEnd();
-					string aPostfix = aValue.Substring(aValue.Length - _cs_signature_end.Length, _cs_signature_end.Length);
+					string aPostfix = aValue.Length < _cs_signature_end.Length ? string.Empty : aValue.Substring(aValue.Length - _cs_signature_end.Length, _cs_signature_end.Length);
 					aResult = _cs_signature_end.Equals(aPostfix, StringComparison.InvariantCultureIgnoreCase);
 					if (aResult)
 					{

@@ -266,6 +266,7 @@ namespace Galrivia.EasyTables.Util
                                     k.Close();
                                 }
                             }
+                            else k.Close();
                         }
                     }
                     finally
@@ -619,10 +620,9 @@ namespace Galrivia.EasyTables.Util
             if (theRow == null)
                 return false;
 
-            // A row counts as changed while it has a pending edit (Proposed) or has no Original
-            // version, which is the case for rows added since the last AcceptChanges. An edit that
-            // has already ended on a row that has an Original version does not count here.
-            return theRow.HasVersion(DataRowVersion.Proposed) || !theRow.HasVersion(DataRowVersion.Original);
+            // A row counts as changed while it has a pending edit (Proposed), and when it was added,
+            // modified or deleted since the last AcceptChanges.
+            return theRow.HasVersion(DataRowVersion.Proposed) || theRow.RowState != DataRowState.Unchanged;
         }
 
         /// <summary>
@@ -1100,6 +1100,7 @@ namespace Galrivia.EasyTables.Util
                 // the edited text is read back and the temporary file is deleted. If the file is
                 // gone, the original value is returned.
                 theEditorProcess.WaitForExit();
+                theEditorProcess.Dispose();
                 if (File.Exists(theTempFileName))
                 {
                     string result = theValue;
@@ -1118,6 +1119,7 @@ namespace Galrivia.EasyTables.Util
 
             // Without theReturnResult, the empty string is returned at once and the temporary file
             // is left on disk for the editor.
+            theEditorProcess.Dispose();
             return string.Empty;
         }
     }

@@ -89,11 +89,12 @@ namespace Galrivia.EasyTables.Tests
             List<string> aCalls = new List<string>();
             FormFind.startFind("Find", 2, 7,
                 (s, t, c, p, m, w, u) => aCalls.Add(string.Format("{0}|{1}|{2}|{3}|{4}|{5}", t, c, p, m, w, u)),
-                (s, e) => aCalls.Add("stop"));
+                (s, e) => { aCalls.Add("stop"); FormFind.stopFind(); });
             Form aFind = Application.OpenForms["FormFind"];
             Ui.find<ComboBox>(aFind, "comboBoxFind").Text = "Oak";
             Ui.find<CheckBox>(aFind, "checkBoxMatchCase").Checked = true;
             Ui.find<CheckBox>(aFind, "checkBoxWholeWord").Checked = false;
+            Ui.find<CheckBox>(aFind, "checkBoxSearchUp").Checked = false;
             Button aButtonFind = Ui.find<Button>(aFind, "buttonFind");
             aButtonFind.PerformClick();
             Assert.Equal("Oak|2|7|True|False|False", aCalls[0]);

@@ -66,6 +66,19 @@ namespace Galrivia.EasyTables.Tests
         }
 
         [Fact]
+        public void RowsCountAsChangedAfterAnEndedEditOrADeletion()
+        {
+            DataTable aTable = makeDataSet().Tables["T_MAIN"];
+            aTable.AcceptChanges();
+            Assert.False(Galrivia.EasyTables.Util.Util.isRowsChanged(aTable.Rows));
+            aTable.Rows[0]["AMOUNT"] = 1m;
+            Assert.True(Galrivia.EasyTables.Util.Util.isRowsChanged(aTable.Rows));
+            aTable.AcceptChanges();
+            aTable.Rows[1].Delete();
+            Assert.True(Galrivia.EasyTables.Util.Util.isRowsChanged(aTable.Rows));
+        }
+
+        [Fact]
         public void LoggerInFileAppendsErrorRecords()
         {
             string aLog = Path.Combine(_folder, "et.log");

@@ -214,7 +214,7 @@ namespace Galrivia.EasyTables.Util.Excel
 		/// </summary>
 		public bool Underline
 		{
-			get { return Convert.ToBoolean(getProperty("Underline")); }
+			get { return Convert.ToInt32(getProperty("Underline")) != -4142; } //-4142: xlUnderlineStyleNone
 			set { setProperty("Underline", value); }
 		}
 
@@ -999,11 +999,12 @@ namespace Galrivia.EasyTables.Util.Excel
 			{
 				try
 				{
-					if (aExcel.Workbooks.Count() == 0) aExcel.Workbooks.Add();
+					if (aExcel.Workbooks.Count() == 0) aExcel.Workbooks.Add().Dispose();
 					if (theStartRow <= 0) theStartRow = 1;
 					if (theStartColumn <= 0) theStartColumn = 1;
 
-					using (Sheet aSheet = aExcel.Workbooks[1].ActiveSheet())
+					using (Workbook aWorkbook = aExcel.Workbooks[1])
+					using (Sheet aSheet = aWorkbook.ActiveSheet())
 					{
 						//Content of DataGridView
 
