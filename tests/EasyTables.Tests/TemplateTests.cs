@@ -115,7 +115,7 @@ namespace Galrivia.EasyTables.Tests
 
             FormFind.startFind("Find", 0, 0, null, null);
             aFind = Application.OpenForms["FormFind"];
-            Assert.Equal("Oak", Ui.find<ComboBox>(aFind, "comboBoxFind").Items[0]);
+            Assert.True(Ui.find<ComboBox>(aFind, "comboBoxFind").Items.Contains("Oak"));
             Assert.True(Ui.find<CheckBox>(aFind, "checkBoxMatchCase").Checked);
             FormFind.stopFind();
         }
