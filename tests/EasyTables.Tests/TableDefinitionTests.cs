@@ -118,6 +118,7 @@ namespace Galrivia.EasyTables.Tests
             Assert.Equal("Null*2", aLibrary.Tables["T_COLUMN"].Select("ID = '" + aTotal + "'")[0]["EXPRESSION"]);
             Assert.Equal("Library.xml", Programs.loadConfig().Tables["T_DATASOURCE"].Rows[0]["FILENAME"]);
         }
+
         /// <summary>Types into the grid's cell as the user does: through its editing control.</summary>
         private static void typeInCell(DataGridView theGrid, string theColumnName, int theRow, string theText)
         {
