@@ -426,14 +426,14 @@ namespace Galrivia.EasyTables.Util
                     // The sort order is stored as a number: 0 means ascending, 1 means descending
                     // and -1 means none. On restore, any value other than 1 is treated as
                     // ascending.
-                    columnIndex = -1;
+                    int sortOrder = -1;
                     if (theGrid.SortOrder == SortOrder.Ascending)
-                        columnIndex = 0;
+                        sortOrder = 0;
 
                     if (theGrid.SortOrder == SortOrder.Descending)
-                        columnIndex = 1;
+                        sortOrder = 1;
 
-                    setTuningToDictionary(theDictionary, string.Format("{0}_SortOrder", theGrid.Name), columnIndex.ToString());
+                    setTuningToDictionary(theDictionary, string.Format("{0}_SortOrder", theGrid.Name), sortOrder.ToString());
                 }
             }
             catch
@@ -914,7 +914,7 @@ namespace Galrivia.EasyTables.Util
                     lst.Add(theReader.ReadLine());
 
                 theReader.Close();
-                return (string[])lst.ToArray();
+                return lst.ToArray();
             }
         }
 
@@ -1073,7 +1073,7 @@ namespace Galrivia.EasyTables.Util
 
         public static void runProcess(string theProcessName)
         {
-            Process theProcess = Process.Start(theProcessName);
+            Process.Start(theProcessName);
         }
 
         public static string editInExternalEditor(string theEditorFileName, string theValue, bool theReturnResult)

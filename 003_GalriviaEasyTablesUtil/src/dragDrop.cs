@@ -232,13 +232,11 @@ namespace Galrivia.EasyTables.Util
                                 }
                                 else if (typ == typeof(decimal))
                                 {
-                                    string s = ((decimal)v).ToString();
-                                    theGrid.DoDragDrop((object)s, DragDropEffects.Copy);
+                                    theGrid.DoDragDrop(((decimal)v).ToString(), DragDropEffects.Copy);
                                 }
                                 else if (typ == typeof(DateTime))
                                 {
-                                    DateTime t = (DateTime)v;
-                                    theGrid.DoDragDrop((object)t.ToString(), DragDropEffects.Copy);
+                                    theGrid.DoDragDrop(((DateTime)v).ToString(), DragDropEffects.Copy);
                                 }
                             }
                             catch { }

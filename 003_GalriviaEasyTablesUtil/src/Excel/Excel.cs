@@ -276,9 +276,7 @@ namespace Galrivia.EasyTables.Util.Excel
 			get { return (Excel.xlBorderWeight)(uint)(Convert.ToInt32(getProperty("Weight"))); }
 			set 
 			{ 
-				int aVal = 0; 
-				aVal = (int)(uint)value; 
-				setProperty("Weight", aVal); 
+				setProperty("Weight", (int)(uint)value);
 			}
 		}
 
@@ -290,9 +288,7 @@ namespace Galrivia.EasyTables.Util.Excel
 			get { return (Excel.xlLineStyle)(uint)(Convert.ToInt32(getProperty("LineStyle"))); }
 			set 
 			{
-				int aVal = 0;
-				aVal = (int)(uint)value;
-				setProperty("LineStyle", aVal); 
+				setProperty("LineStyle", (int)(uint)value);
 			}
 		}
 	}
@@ -388,9 +384,7 @@ namespace Galrivia.EasyTables.Util.Excel
 		/// <returns></returns>
 		public object getBorder(Excel.xlBordersIndex theIndex)
 		{
-			int aVal = 0;
-			aVal = (int)(uint)theIndex;
-			return getProperty("Borders", aVal);
+			return getProperty("Borders", (int)(uint)theIndex);
 		}
 
 		/// <summary>
@@ -435,9 +429,7 @@ namespace Galrivia.EasyTables.Util.Excel
 		{
 			get { return (Excel.xlHAlign)(uint)(Convert.ToInt32(getProperty("HorizontalAlignment"))); }
 			set { 
-				int aVal = 0;
-				aVal = (int)(uint)value; 
-				setProperty("HorizontalAlignment", aVal); 
+				setProperty("HorizontalAlignment", (int)(uint)value);
 			}
 		}
 
@@ -957,9 +949,7 @@ namespace Galrivia.EasyTables.Util.Excel
 			get { return (xlWindowState)(uint)(Convert.ToInt32(getProperty("WindowState"))); }
 			set 
 			{
-				int aVal = 0;
-				aVal = (int)(uint)value;
-				setProperty("WindowState", aVal); 
+				setProperty("WindowState", (int)(uint)value);
 			}
 		}
 
@@ -971,9 +961,7 @@ namespace Galrivia.EasyTables.Util.Excel
 			get { return (xlReferenceStyle)(uint)(Convert.ToInt32(getProperty("ReferenceStyle"))); }
 			set 
 			{
-				int aVal = 0;
-				aVal = (int)(uint)value;
-				setProperty("ReferenceStyle", aVal);
+				setProperty("ReferenceStyle", (int)(uint)value);
 			}
 		}
 
