@@ -125,12 +125,12 @@ namespace Galrivia.EasyTables.Template {
             checkBoxMatchCase.Checked  = Util.Util.getTuningFromDictionary(theDictionary, checkBoxMatchCase.Name, checkBoxMatchCase.Checked);
             checkBoxWholeWord.Checked  = Util.Util.getTuningFromDictionary(theDictionary, checkBoxWholeWord.Name, checkBoxWholeWord.Checked);
             checkBoxSearchUp.Checked   = Util.Util.getTuningFromDictionary(theDictionary, checkBoxSearchUp.Name, checkBoxSearchUp.Checked);
-            String                temp;
+            String                aText;
             // Reads at most MaxDropDownItems recent texts, from ComboBoxFind_0 upward. Empty or
             // missing keys are skipped, so later entries move up to fill the gaps.
             for (int i = 0; i < comboBoxFind.MaxDropDownItems; i++) {
-                temp                   = Util.Util.getTuningFromDictionary(theDictionary, string.Format("ComboBoxFind_{0}", i));
-                if (!string.IsNullOrEmpty(temp)) comboBoxFind.Items.Add(temp); 
+                aText                  = Util.Util.getTuningFromDictionary(theDictionary, string.Format("ComboBoxFind_{0}", i));
+                if (!string.IsNullOrEmpty(aText)) comboBoxFind.Items.Add(aText); 
             }
         }
 
@@ -164,13 +164,13 @@ namespace Galrivia.EasyTables.Template {
             if (string.IsNullOrEmpty(comboBoxFind.Text.Trim())) {
                 MessageBox.Show("Nothing to find!");
             } else {
-                string temp = comboBoxFind.Text.Trim();
+                string aText = comboBoxFind.Text.Trim();
                 // Contains compares case-sensitively, so texts that differ only by case are kept
                 // as separate history entries.
-                if (!comboBoxFind.Items.Contains(temp)) comboBoxFind.Items.Add(temp);
+                if (!comboBoxFind.Items.Contains(aText)) comboBoxFind.Items.Add(aText);
                 buttonFind.Enabled = false;     // Disable the Next find button even before next find actually comes along!
                 if (startFindEvent != null) {
-                    startFindEvent(this, temp, ColumnIndex, Position,
+                    startFindEvent(this, aText, ColumnIndex, Position,
                                    checkBoxMatchCase.Checked, checkBoxWholeWord.Checked, checkBoxSearchUp.Checked);
                 }
             }

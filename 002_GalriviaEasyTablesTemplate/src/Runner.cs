@@ -57,7 +57,7 @@ namespace Galrivia.EasyTables.Template {
 			if (aIdAsString) {
 				if (theInOutParams.ContainsKey(InOutParams.bindingSourceMain)) aBindingSource = theInOutParams[InOutParams.bindingSourceMain] as BindingSource;
 				if (aBindingSource != null) {
-					if ((DataRowView)aBindingSource.Current != null) {
+					if (aBindingSource.Current != null) {
 						if (((DataRowView)aBindingSource.Current)[aIdFieldName] is string) aValue = ((DataRowView)aBindingSource.Current)[aIdFieldName].ToString();
 					}
 					Common.addOrReplaceToDictionary(theInOutParams, InOutParams.Id, aValue);
@@ -66,8 +66,8 @@ namespace Galrivia.EasyTables.Template {
 			} else {
 				if (theInOutParams.ContainsKey(InOutParams.bindingSourceMain)) aBindingSource = theInOutParams[InOutParams.bindingSourceMain] as BindingSource;
 				if (aBindingSource != null) {
-					if ((DataRowView)aBindingSource.Current != null) {
-						if (((DataRowView)aBindingSource.Current)[aIdFieldName] is int) aValue = (int)((DataRowView)aBindingSource.Current)[aIdFieldName];
+					if (aBindingSource.Current != null) {
+						if (((DataRowView)aBindingSource.Current)[aIdFieldName] is int) aValue = ((DataRowView)aBindingSource.Current)[aIdFieldName];
 					}
 					Common.addOrReplaceToDictionary(theInOutParams, InOutParams.Id, aValue);
 					Common.addOrReplaceIdsToDictionaryAsInteger(theInOutParams, aBindingSource, aIdFieldName);
@@ -75,8 +75,8 @@ namespace Galrivia.EasyTables.Template {
 			}
 
 			// runAction is required; the indexer throws if it is missing.
-			RunActions aRunActions = (RunActions)theInOutParams[InOutParams.runAction];
-			if (aRunActions == RunActions.New) {
+			RunActions aRunAction = (RunActions)theInOutParams[InOutParams.runAction];
+			if (aRunAction == RunActions.New) {
 				// previousId must not be present yet, as Add throws on a duplicate key. New then
 				// replaces Id with the new-record sentinel.
 				theInOutParams.Add(InOutParams.previousId, aValue);
@@ -85,7 +85,7 @@ namespace Galrivia.EasyTables.Template {
 			}
 			if (theForm.beforeRun(theInOutParams)) {
 				// Delete runs without showing the dialog.
-				if (aRunActions == RunActions.Delete) theForm.Delete();
+				if (aRunAction == RunActions.Delete) theForm.Delete();
 				else theForm.ShowDialog();
 
 				Common.addOrReplaceToDictionary(theInOutParams, InOutParams.Id, theForm.getId());
