@@ -188,10 +188,9 @@ namespace Galrivia.EasyTables
 			// Проверяем корректность имени файла //
 			//
 			if (rowProp.IsNull("FILENAME")) rowProp["FILENAME"] = rowProp["NAME"] + ".xml";
-			// From here on this variable holds the file name, not the password. An empty FILENAME
-			// was filled from NAME first, so a table named Books gets Books.xml.
-			passwordString = rowProp["FILENAME"].ToString();
-			if (!Cv.isCorrectFileName(passwordString)) 
+			// An empty FILENAME was filled from NAME first, so a table named Books gets Books.xml.
+			string fileName = rowProp["FILENAME"].ToString();
+			if (!Cv.isCorrectFileName(fileName)) 
 			{
 				textBoxFileName.Focus();	
 				MessageBox.Show(Cv.lng(Cv.csErrorFileNameIsDad));
@@ -199,8 +198,8 @@ namespace Galrivia.EasyTables
 			}
 			// Only a missing extension is added: books becomes books.xml, and books.xml stays
 			// unchanged.
-			if (!passwordString.EndsWith(".xml", StringComparison.InvariantCultureIgnoreCase)) passwordString = passwordString + ".xml";
-			rowProp["FILENAME"] = Cv.getDataShortFileNameIfPossible(passwordString);
+			if (!fileName.EndsWith(".xml", StringComparison.InvariantCultureIgnoreCase)) fileName = fileName + ".xml";
+			rowProp["FILENAME"] = Cv.getDataShortFileNameIfPossible(fileName);
 			return true;
 		}
 
@@ -872,15 +871,15 @@ namespace Galrivia.EasyTables
         private void buttonPassword_Click(object sender, EventArgs e)
         {
             TextBox tb;
-            string strToCrypt = "";
+            string strPrompt = "";
             if (sender == this.buttonPassword) {
                 tb = this.textBoxPassword;
-                strToCrypt = Cv.lng(Cv.csInputPasswordWithMouse);
+                strPrompt = Cv.lng(Cv.csInputPasswordWithMouse);
             }
             else
             {
                 tb = this.textBoxPassword2;
-                strToCrypt = Cv.lng(Cv.csConfirmPasswordWithMouse);
+                strPrompt = Cv.lng(Cv.csConfirmPasswordWithMouse);
             }
 
             string retString = tb.Text.Trim();
@@ -890,7 +889,7 @@ namespace Galrivia.EasyTables
                 // empty.
                 if (!FormPasswordByMouse.checkPassedString(retString)) retString = string.Empty;
             }
-            if (FormPasswordByMouse.inputPassword("EasyTables", strToCrypt, ref retString))
+            if (FormPasswordByMouse.inputPassword("EasyTables", strPrompt, ref retString))
             {
                 tb.Text = retString;
             }
