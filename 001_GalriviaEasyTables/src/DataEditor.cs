@@ -22,8 +22,8 @@ namespace Galrivia.EasyTables
                 }
                 else
                 {
-                    string tuningSaverFileDialogSection = Galrivia.EasyTables.Template.TuningSaver.getString(Cv.csTuningSaverFileDialogSection, "DataEditor_EditFileName");
-                    if (!string.IsNullOrEmpty(tuningSaverFileDialogSection)) dialog.InitialDirectory = tuningSaverFileDialogSection;
+                    string lastFolderName = Galrivia.EasyTables.Template.TuningSaver.getString(Cv.csTuningSaverFileDialogSection, "DataEditor_EditFileName");
+                    if (!string.IsNullOrEmpty(lastFolderName)) dialog.InitialDirectory = lastFolderName;
                 }
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
@@ -48,8 +48,8 @@ namespace Galrivia.EasyTables
                 }
                 else
                 {
-                    string tuningSaverFileDialogSection = Galrivia.EasyTables.Template.TuningSaver.getString(Cv.csTuningSaverFileDialogSection, "DataEditor_EditFolderName");
-                    if (!string.IsNullOrEmpty(tuningSaverFileDialogSection)) dialog.SelectedPath = tuningSaverFileDialogSection;
+                    string lastFolderName = Galrivia.EasyTables.Template.TuningSaver.getString(Cv.csTuningSaverFileDialogSection, "DataEditor_EditFolderName");
+                    if (!string.IsNullOrEmpty(lastFolderName)) dialog.SelectedPath = lastFolderName;
                 }
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
@@ -65,11 +65,11 @@ namespace Galrivia.EasyTables
 
         public static void Edit(System.Windows.Forms.Form theForm, System.Windows.Forms.DataGridViewColumn theColumn, System.Data.DataRowView theRow, BeforeInsertValueEventHandler theBeforeInsertValueEventHandler)
         {
-            System.Data.DataRow dataRow = theColumn.Tag as System.Data.DataRow;
-            if (dataRow == null) return;
+            System.Data.DataRow columnRow = theColumn.Tag as System.Data.DataRow;
+            if (columnRow == null) return;
 
-            string dbColumnName = dataRow["ID"].ToString();
-            string columnTypeId = dataRow["ID_COLUMN_TYPE"].ToString();
+            string dbColumnName = columnRow["ID"].ToString();
+            string columnTypeId = columnRow["ID_COLUMN_TYPE"].ToString();
             bool needToPut = false;
             object value = null;
             string dialogCaption = theForm.Text + ". " + theColumn.HeaderText;
@@ -181,10 +181,10 @@ namespace Galrivia.EasyTables
                 pathToAssembly += theFileName;
             }
 
-            System.Reflection.Assembly[] arr = System.AppDomain.CurrentDomain.GetAssemblies();
-            for (int cnt = 0; cnt < arr.Length; cnt++)
+            System.Reflection.Assembly[] loadedAssemblies = System.AppDomain.CurrentDomain.GetAssemblies();
+            for (int cnt = 0; cnt < loadedAssemblies.Length; cnt++)
             {
-                System.Reflection.Assembly asm = arr[cnt];
+                System.Reflection.Assembly asm = loadedAssemblies[cnt];
                 if (!asm.IsDynamic && asm.Location.Equals(pathToAssembly, System.StringComparison.InvariantCultureIgnoreCase)) return asm;
             }
 
