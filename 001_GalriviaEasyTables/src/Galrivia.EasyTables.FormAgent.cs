@@ -207,18 +207,18 @@ namespace Galrivia.EasyTables
             if (!containsMenuStripTheRow(contextMenuStripMain, theRow))
             {
                 // 1. Создаю ToolStripMenuItem_name и добавляю его в contextMenuStrip.
-                ToolStripMenuItem tsmi_show = new ToolStripMenuItem(NAME);
-                tsmi_show.Tag = new TagAgentInfo(theRow);
-                tsmi_show.Image = Cv.getImageFromIconField(theRow, "ICON");
+                ToolStripMenuItem tsmi_table = new ToolStripMenuItem(NAME);
+                tsmi_table.Tag = new TagAgentInfo(theRow);
+                tsmi_table.Image = Cv.getImageFromIconField(theRow, "ICON");
                 // 2-a add
                 ToolStripMenuItem tsmi_add = new ToolStripMenuItem(Cv.lng(Cv.csAdd),
                     imageListMain.Images[Cv.ciImageAdd], this.toolStripMenuItem_Add_Click);
                 tsmi_add.Tag = theRow;
 
                 // 2-b show
-                ToolStripMenuItem tsmi_sh = new ToolStripMenuItem(Cv.lng(Cv.csShow),
+                ToolStripMenuItem tsmi_show = new ToolStripMenuItem(Cv.lng(Cv.csShow),
                     imageListMain.Images[Cv.ciImageTable], this.toolStripMenuItem_Show_Click);
-                tsmi_sh.Tag = theRow;
+                tsmi_show.Tag = theRow;
 
                 // 4 DeleteFromMenu
                 ToolStripMenuItem tsmi_deleteFromMenu = new ToolStripMenuItem(
@@ -252,22 +252,22 @@ namespace Galrivia.EasyTables
                 tsmi_editFile.Tag = theRow;
 
                 // --- Собираем меню
-                tsmi_show.DropDownItems.Add(tsmi_add);
-                tsmi_show.DropDownItems.Add(tsmi_sh);
+                tsmi_table.DropDownItems.Add(tsmi_add);
+                tsmi_table.DropDownItems.Add(tsmi_show);
 
-                tsmi_show.DropDownItems.Add(new ToolStripSeparator());
-                tsmi_show.DropDownItems.Add(tsmi_deleteFromMenu);
-                tsmi_show.DropDownItems.Add(tsmi_deleteFile);
+                tsmi_table.DropDownItems.Add(new ToolStripSeparator());
+                tsmi_table.DropDownItems.Add(tsmi_deleteFromMenu);
+                tsmi_table.DropDownItems.Add(tsmi_deleteFile);
 
-                tsmi_show.DropDownItems.Add(new ToolStripSeparator());
-                tsmi_show.DropDownItems.Add(tsmi_copyFromMenu);
-                tsmi_show.DropDownItems.Add(tsmi_EmptyCopyFromMenu);
+                tsmi_table.DropDownItems.Add(new ToolStripSeparator());
+                tsmi_table.DropDownItems.Add(tsmi_copyFromMenu);
+                tsmi_table.DropDownItems.Add(tsmi_EmptyCopyFromMenu);
 
-                tsmi_show.DropDownItems.Add(new ToolStripSeparator());
-                tsmi_show.DropDownItems.Add(tsmi_editFile);
+                tsmi_table.DropDownItems.Add(new ToolStripSeparator());
+                tsmi_table.DropDownItems.Add(tsmi_editFile);
 
                 // --- добавить в contextMenuStripMain.
-                contextMenuStripMain.Items.Insert(0, tsmi_show);
+                contextMenuStripMain.Items.Insert(0, tsmi_table);
             }
         }
 

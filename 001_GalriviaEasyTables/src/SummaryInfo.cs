@@ -317,7 +317,6 @@ namespace Galrivia.EasyTables
         {
             // Text is inserted at the current selection using the given colour; successive calls
             // append only while the caret stays at the end.
-            Color aBackColor = theRichTextBox.SelectionColor;
             theRichTextBox.SelectionColor = theColor;
             theRichTextBox.SelectedText = theValue;
         }
