@@ -980,8 +980,8 @@ namespace Galrivia.EasyTables.Util
         {
             if (!isAssemblyLoaded(theName))
             {
-                Assembly theMarshalAssembly = Assembly.Load(theName);
-                AssemblyName[] referencedAssemblies = theMarshalAssembly.GetReferencedAssemblies();
+                Assembly theAssembly = Assembly.Load(theName);
+                AssemblyName[] referencedAssemblies = theAssembly.GetReferencedAssemblies();
                 foreach (AssemblyName assemblyName in referencedAssemblies)
                     if (!assemblyName.FullName.Contains("System") && !assemblyName.FullName.Contains("Microsoft"))
                         loadAssembly(assemblyName.Name);
